@@ -10,8 +10,3 @@ namespace FTWebControl {
     public class FTWebButton : System.Web.UI.WebControls.Button {
     }
 }
-
-namespace ASP {
-    public class global_asax : System.Web.HttpApplication {
-    }
-}

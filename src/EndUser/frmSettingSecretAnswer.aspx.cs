@@ -14,18 +14,6 @@ public class frmSettingSecretAnswer : FT.EndUserDetails.BasePage, System.Web.Ses
     protected FTWebControl.FTWebButton btnClear;
     protected System.Web.UI.HtmlControls.HtmlTableCell tdMesg;
     
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-    
-    protected ASP.global_asax ApplicationInstance {
-        get {
-            return ((ASP.global_asax)(this.Context.ApplicationInstance));
-        }
-    }
-    
     public EndUser_DummyUserMaster Master {
         get {
             return ((EndUser_DummyUserMaster)(base.Master));
