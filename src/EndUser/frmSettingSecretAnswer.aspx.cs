@@ -113,10 +113,10 @@ public class frmSettingSecretAnswer : FT.EndUserDetails.BasePage, System.Web.Ses
     
     protected void btnClear_Click(object sender, System.EventArgs e) {
         
-            string strReferraL = "";
+            string strReferral = "";
             if (Request.QueryString["ProductType"] != null && Request.QueryString["ProductType"].Trim() != "")
-                strReferraL = "?ProductType=" + Request.QueryString["ProductType"].Trim();
-            Response.Redirect("frmSettingSecretAnswer.aspx" + strReferraL, false);
+                strReferral = "?ProductType=" + Request.QueryString["ProductType"].Trim();
+            Response.Redirect("frmSettingSecretAnswer.aspx" + strReferral, false);
         
     }
 }
