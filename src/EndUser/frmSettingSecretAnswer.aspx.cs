@@ -16,7 +16,7 @@ public class frmSettingSecretAnswer : FT.EndUserDetails.BasePage, System.Web.Ses
     
     public EndUser_DummyUserMaster Master {
         get {
-            return ((EndUser_DummyUserMaster)(base.Master));
+            return (EndUser_DummyUserMaster)base.Master;
         }
     }
     
